@@ -8,6 +8,7 @@ public class CoinManage : MonoBehaviour {
 	void Start () {
 		if(!PlayerPrefs.HasKey("haveCoin")){
 			PlayerPrefs.SetInt("haveCoin", 0);
+			coin = 0;
 		}else{
 			coin = PlayerPrefs.GetInt("haveCoin");
 		}
