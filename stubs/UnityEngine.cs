@@ -368,16 +368,21 @@ namespace UnityEngine {
 			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 		}
 
-		//one frame of 1/50 s
-		public static void Frame() {
-			Time.deltaTime = FixedStep * Time.timeScale;
-			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Scripts()) {
+		//Start for those that have not started
+		static void Begin(List<MonoBehaviour> scripts) {
+			foreach (MonoBehaviour b in scripts) {
 				if (b && b.enabled && !b.started) {
 					b.started = true;
 					Send(b, "Start");
 				}
 			}
+		}
+
+		//one frame of 1/50 s
+		public static void Frame() {
+			Time.deltaTime = FixedStep * Time.timeScale;
+			Time.time += Time.deltaTime;
+			Begin(Scripts());
 			if (Time.timeScale > 0) {
 				foreach (MonoBehaviour b in Scripts()) if (b && b.enabled && b.started) Send(b, "FixedUpdate");
 				foreach (Rigidbody2D body in objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList()) body.Step();
@@ -416,6 +421,8 @@ namespace UnityEngine {
 		public static bool Contact(GameObject a, GameObject b) {
 			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
 			if (!ca || !cb || !ca.enabled || !cb.enabled) return false;
+			//the physics reports contacts after the frame's Start
+			Begin(a.components.Concat(b.components).OfType<MonoBehaviour>().ToList());
 			if (ca.isTrigger || cb.isTrigger) {
 				Tell(a, "OnTriggerEnter2D", cb);
 				Tell(b, "OnTriggerEnter2D", ca);
