@@ -197,7 +197,7 @@ namespace UnityEngine {
 
 	public static class Physics2D {
 		public static Collider2D OverlapPoint(Vector2 point) {
-			return Engine.objects.SelectMany(o => o.components).OfType<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Holds(point));
+			return Engine.All<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Holds(point));
 		}
 	}
 
@@ -350,7 +350,7 @@ namespace UnityEngine {
 
 	//what the host calls: the frame loop, the mouse, contacts, prefabs and a fresh start
 	public static class Engine {
-		public const float FixedStep = 0.02f;
+		internal const float FixedStep = 0.02f;
 		internal static List<GameObject> objects = new List<GameObject>();
 		static List<KeyValuePair<float, Action>> timers = new List<KeyValuePair<float, Action>>();
 		internal static string pendingScene;
@@ -364,8 +364,8 @@ namespace UnityEngine {
 			if (method != null) method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
 		}
 
-		static List<MonoBehaviour> Scripts() {
-			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+		internal static List<T> All<T>() {
+			return objects.SelectMany(o => o.components).OfType<T>().ToList();
 		}
 
 		//Start for those that have not started
@@ -382,16 +382,16 @@ namespace UnityEngine {
 		public static void Frame() {
 			Time.deltaTime = FixedStep * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Begin(Scripts());
+			Begin(All<MonoBehaviour>());
 			if (Time.timeScale > 0) {
-				foreach (MonoBehaviour b in Scripts()) if (b && b.enabled && b.started) Send(b, "FixedUpdate");
-				foreach (Rigidbody2D body in objects.SelectMany(o => o.components).OfType<Rigidbody2D>().ToList()) body.Step();
+				foreach (MonoBehaviour b in All<MonoBehaviour>()) if (b && b.enabled && b.started) Send(b, "FixedUpdate");
+				foreach (Rigidbody2D body in All<Rigidbody2D>()) body.Step();
 			}
 			if (Input.down && Camera.main) {
 				Collider2D hit = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 				if (hit) Tell(hit.gameObject, "OnMouseDown");
 			}
-			foreach (MonoBehaviour b in Scripts()) if (b && b.enabled && b.started) Send(b, "Update");
+			foreach (MonoBehaviour b in All<MonoBehaviour>()) if (b && b.enabled && b.started) Send(b, "Update");
 			List<KeyValuePair<float, Action>> due = timers.Where(t => t.Key <= Time.time).ToList();
 			timers.RemoveAll(due.Contains);
 			foreach (KeyValuePair<float, Action> timer in due) timer.Value();
