@@ -22,7 +22,7 @@ public class Sns : MonoBehaviour {
 				//ツイッター
 				if("LogoTwitter".Equals (Gameobj.name)){
 					Debug.Log(score);
-					string tweetUrl = "https://twitter.com/intent/tweet?url="+urlA+"&text="+text+"&hashtags=柴犬のコタロー";     
+					string tweetUrl = "https://twitter.com/intent/tweet?url="+WWW.EscapeURL(urlA)+"&text="+WWW.EscapeURL(text)+"&hashtags="+WWW.EscapeURL("柴犬のコタロー");     
 					Application.OpenURL(tweetUrl);  
 				}
 

@@ -237,7 +237,8 @@ public class GameTests : HostTest {
 		FallBelowFollow(6);
 		Run("wait 1.4", "click LogoTwitter", "click LogoLine", "click LogoFB");
 		string shown = output.ToString();
-		Assert.Contains("url: https://twitter.com/intent/tweet?url=https://play.google.com/store/apps/details?id=com.examplestudio.Kotarojump2&text=【コタロージャンプ2】\r\nコタローは2Mジャンプしたよ!", shown);
+		Assert.Contains("url: https://twitter.com/intent/tweet?url=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.examplestudio.Kotarojump2&text="
+			+ System.Net.WebUtility.UrlEncode("【コタロージャンプ2】\r\nコタローは2Mジャンプしたよ!\r\n\r\n地味にハマる柴犬のコタローシリーズ!\r\n") + "&hashtags=" + System.Net.WebUtility.UrlEncode("柴犬のコタロー") + "\n", shown);
 		Assert.Contains("url: line://msg/text/" + System.Net.WebUtility.UrlEncode("【コタロージャンプ2】\r\nコタローは2M"), shown);
 		Assert.Contains("url: https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=com.examplestudio.Kotarojump2", shown);
 	}
