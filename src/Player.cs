@@ -56,11 +56,11 @@ public class Player : MonoBehaviour {
 	public void Update () {
 
 		if(!GameMain.isPause){
-			float Ypos = GetComponent<Rigidbody2D>().velocity.y;
+			float KotaroVY = GetComponent<Rigidbody2D>().velocity.y;
 
 			if(isCrow){
 				renderer.sprite = Resources.Load<Sprite>("Chara/" + Character + "3");
-			}else if(Ypos < 0){
+			}else if(KotaroVY < 0){
 				renderer.sprite = Resources.Load<Sprite>("Chara/" + Character + "2");
 			}else{
 				renderer.sprite = Resources.Load<Sprite>("Chara/" + Character + "1");
@@ -181,12 +181,12 @@ public class Player : MonoBehaviour {
 
 				Vector2 jumpPower = new Vector2(0f, 1f).normalized;
 				GetComponent<Rigidbody2D>().velocity = jumpPower * 11f;
-				GameObject pt = Instantiate(Particle, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-				Destroy(pt , 5f);
+				GameObject particle = Instantiate(Particle, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+				Destroy(particle , 5f);
 				Invoke("Lifefalse",0.5f);
 
-				GameObject tes = GameObject.Find("Life");
-				Destroy(tes , 0.2f);
+				GameObject life = GameObject.Find("Life");
+				Destroy(life , 0.2f);
 
 			}else{
 				iTween.ScaleTo(gameObject, iTween.Hash("x", 0f, "y", 0f, "time", 0.5f ));
@@ -203,13 +203,13 @@ public class Player : MonoBehaviour {
 			Vector2 jumpPower = new Vector2(0f, 1f).normalized;
 			GetComponent<Rigidbody2D>().velocity = jumpPower * 25f;
 
-			GameObject Rectemp = GameObject.Find("Rocket");
-			GameObject fire = Instantiate(Fire, new Vector3(Rectemp.transform.position.x, Rectemp.transform.position.y-0.6f, 0), Quaternion.identity) as GameObject;
-			fire.transform.parent = Rectemp.transform;
-			GameObject tes = Instantiate(ParticleRocket, new Vector3(Rectemp.transform.position.x, Rectemp.transform.position.y-0.3f, transform.position.z), Quaternion.identity) as GameObject;
-			tes.transform.Rotate(new Vector3(90, 0, 0));
-			tes.transform.parent = Rectemp.transform;
-			Destroy(tes, 3f);
+			GameObject rocket = GameObject.Find("Rocket");
+			GameObject fire = Instantiate(Fire, new Vector3(rocket.transform.position.x, rocket.transform.position.y-0.6f, 0), Quaternion.identity) as GameObject;
+			fire.transform.parent = rocket.transform;
+			GameObject particleRocket = Instantiate(ParticleRocket, new Vector3(rocket.transform.position.x, rocket.transform.position.y-0.3f, transform.position.z), Quaternion.identity) as GameObject;
+			particleRocket.transform.Rotate(new Vector3(90, 0, 0));
+			particleRocket.transform.parent = rocket.transform;
+			Destroy(particleRocket, 3f);
 
 			Destroy(fire , 1.4f);
 
@@ -249,12 +249,12 @@ public class Player : MonoBehaviour {
 
 				Vector2 jumpPower = new Vector2(0f, 1f).normalized;
 				GetComponent<Rigidbody2D>().velocity = jumpPower * 11f;
-				GameObject pt = Instantiate(Particle, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-				Destroy(pt , 5f);
+				GameObject particle = Instantiate(Particle, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+				Destroy(particle , 5f);
 				Invoke("Lifefalse",0.5f);
 
-				GameObject tes = GameObject.Find("Life");
-				Destroy(tes , 0.2f);
+				GameObject life = GameObject.Find("Life");
+				Destroy(life , 0.2f);
 
 			}else{
 				iTween.ScaleTo(gameObject, iTween.Hash("x", 0f, "y", 0f, "time", 0.5f ));

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RocketNew : MonoBehaviour {
 	GameObject Kotaro;
 	GameObject Maincamera;
-	float i;
+	float directionX;
 	int speed;
 	public GameObject NewRocket;
 
@@ -12,9 +12,9 @@ public class RocketNew : MonoBehaviour {
 		Maincamera = GameObject.Find("Main Camera");
 
 		if(-4 < transform.position.x){
-			i = -1;
+			directionX = -1;
 		}else if(4 > transform.position.x){
-			i = 1;
+			directionX = 1;
 		}
 		speed = 3;
 	}

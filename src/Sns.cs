@@ -12,9 +12,9 @@ public class Sns : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonDown(0)) {
 			Vector3 point = Camera.main.ScreenToWorldPoint( Input.mousePosition );
-			Collider2D collition = Physics2D.OverlapPoint( point );
-			if( collition ) {
-				GameObject Gameobj = collition.transform.gameObject;
+			Collider2D collider2d = Physics2D.OverlapPoint( point );
+			if( collider2d ) {
+				GameObject Gameobj = collider2d.transform.gameObject;
 				score = GameMain.score;
 				text = "【コタロージャンプ2】\r\nコタローは" + score + "Mジャンプしたよ!\r\n\r\n地味にハマる柴犬のコタローシリーズ!\r\n";
 				urlA = "https://play.google.com/store/apps/details?id=com.examplestudio.Kotarojump2";

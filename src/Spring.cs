@@ -32,8 +32,8 @@ public class Spring : MonoBehaviour {
 			gameObject.GetComponent<Renderer>().enabled = true;
 
 			//ばねの当たり判定の出し入れ
-			float Ypos = Kotaro.GetComponent<Rigidbody2D>().velocity.y;
-			if(Ypos < -0.15f){
+			float KotaroVY = Kotaro.GetComponent<Rigidbody2D>().velocity.y;
+			if(KotaroVY < -0.15f){
 				GetComponent<Collider2D>().enabled = true;
 			}else{
 				GetComponent<Collider2D>().enabled = false;

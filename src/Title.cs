@@ -51,9 +51,9 @@ public class Title : MonoBehaviour {
 
 		if(Input.GetMouseButtonDown(0)) {
 			Vector3 point = Camera.main.ScreenToWorldPoint( Input.mousePosition );
-			Collider2D collition = Physics2D.OverlapPoint( point );
-			if( collition ) {
-				GameObject Gameobj = collition.transform.gameObject;
+			Collider2D collider2d = Physics2D.OverlapPoint( point );
+			if( collider2d ) {
+				GameObject Gameobj = collider2d.transform.gameObject;
 
 				//スタートボタン
 				if("ButtonStart".Equals (Gameobj.name)){

@@ -13,7 +13,7 @@ public class CharaSelect : MonoBehaviour {
 	private string charaName;
 	private string charaSort;
 	private int charaPoint;
-	private int a = 0;
+	private int page = 0;
 	public static bool isOK;
 	private string charaFlag;
 	public AudioClip audioBtn;
@@ -55,25 +55,25 @@ public class CharaSelect : MonoBehaviour {
 			}
 
 			//キャラの表示場所を決める
-			int Screen = i - 6 * a;
-			float Number = 6 * a;
-			if(Screen == 1){
-				obj.transform.position = new Vector3(Number - 1.5f,1.4f,0f);
-			}else if(Screen == 2){
-				obj.transform.position = new Vector3(Number,1.4f,0f);
-			}else if(Screen == 3){
-				obj.transform.position = new Vector3(Number + 1.5f,1.4f,0f);
-			}else if(Screen == 4){
-				obj.transform.position = new Vector3(Number - 1.5f,-0.4f,0f);
-			}else if(Screen == 5){
-				obj.transform.position = new Vector3(Number,-0.4f,0f);
-			}else if(Screen == 6){
-				obj.transform.position = new Vector3(Number + 1.5f,-0.4f,0f);
+			int slot = i - 6 * page;
+			float pageX = 6 * page;
+			if(slot == 1){
+				obj.transform.position = new Vector3(pageX - 1.5f,1.4f,0f);
+			}else if(slot == 2){
+				obj.transform.position = new Vector3(pageX,1.4f,0f);
+			}else if(slot == 3){
+				obj.transform.position = new Vector3(pageX + 1.5f,1.4f,0f);
+			}else if(slot == 4){
+				obj.transform.position = new Vector3(pageX - 1.5f,-0.4f,0f);
+			}else if(slot == 5){
+				obj.transform.position = new Vector3(pageX,-0.4f,0f);
+			}else if(slot == 6){
+				obj.transform.position = new Vector3(pageX + 1.5f,-0.4f,0f);
 			}
 
 			//画面切り替え
 			if(i % 6 == 0){
-				a++;
+				page++;
 			}
 		}
 		isOK = true;
@@ -109,9 +109,9 @@ public class CharaSelect : MonoBehaviour {
 				}
 				if ("YesBtn".Equals (obj.name)) {
 					//キャラを使用可能にして使用
-					GameObject kotaro = GameObject.Find(charaFlag);
-					CharaPara j = kotaro.GetComponent<CharaPara>();
-					j.CharaGet();
+					GameObject chara = GameObject.Find(charaFlag);
+					CharaPara charaPara = chara.GetComponent<CharaPara>();
+					charaPara.CharaGet();
 					YesBtn.GetComponent<Renderer>().sortingOrder = 9;
 					YesBtn.GetComponent<BoxCollider2D>().enabled = false;
 					NoBtn.transform.position = new Vector3(0,NoBtn.transform.position.y,0);

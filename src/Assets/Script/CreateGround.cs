@@ -81,8 +81,8 @@ public class CreateGround : MonoBehaviour {
 		//カラス生成条件
 		if(GameMain.score >= 300 && !Player.isRocketGrd && Random_number < 5 ){
 			//x軸座標用
-			int Garasu = Random.Range(-2,2);
-			var objc = GameObject.Instantiate(this.Ufo,new Vector3(Garasu,transform.position.y ,transform.position.z),Quaternion.identity) as GameObject;
+			int ufoX = Random.Range(-2,2);
+			var objc = GameObject.Instantiate(this.Ufo,new Vector3(ufoX,transform.position.y ,transform.position.z),Quaternion.identity) as GameObject;
 			objc.name = this.Ufo.name;
 		}
 		

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Crow : MonoBehaviour {
 	private GameObject Follow;
 	//Xの移動方向判定用
-	private float i;
+	private float directionX;
 	public float speed;
 	public AudioClip audioBhole; 
 
@@ -11,7 +11,7 @@ public class Crow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Follow = GameObject.Find("Follow");
-		i = -1.0f;
+		directionX = -1.0f;
 	}
 	
 	// Update is called once per frame
@@ -19,10 +19,10 @@ public class Crow : MonoBehaviour {
 		//進行方向によって向きを替える
 		if(2.2f < transform.position.x){
 			transform.localScale = new Vector3(1, 1, 1);
-			i = -1.0f;
+			directionX = -1.0f;
 		}else if(-2.2f > transform.position.x){
 			transform.localScale = new Vector3(-1, 1, 1);
-			i = 1.0f;
+			directionX = 1.0f;
 		}
 		//スピードを数値でわける
 		if(GameMain.score >= 1000){
@@ -33,7 +33,7 @@ public class Crow : MonoBehaviour {
 			speed = 1.5f;
 		}
 		//正規化する
-		Vector2 vec = new Vector2(i,0.0f).normalized;		
+		Vector2 vec = new Vector2(directionX,0.0f).normalized;		
 		//移動する
 		GetComponent<Rigidbody2D>().velocity = vec * speed;
 		//ロケットに乗ったら消える

@@ -50,8 +50,8 @@ public class GameMain : MonoBehaviour {
 				if ("ButtonRetry".Equals (obj.name)) {
 					GetComponent<AudioSource> ().PlayOneShot (audioBtn);
 					//ボタンを押したら大きさを変化させるぞ☆
-					GameObject b1 = GameObject.Find ("ButtonRetry");
-					iTween.ScaleTo (b1, iTween.Hash ("x", 0.5f, "y", 0.5f, "delay", 0f));
+					GameObject button = GameObject.Find ("ButtonRetry");
+					iTween.ScaleTo (button, iTween.Hash ("x", 0.5f, "y", 0.5f, "delay", 0f));
 					//FadeLoadLevelで画面(Game)に遷移する
 					FadeManager.Instance.LoadLevel ("Game", 0.5f);
 					//広告を消す
@@ -82,8 +82,8 @@ public class GameMain : MonoBehaviour {
 						Time.timeScale = 1.0f;
 						isPause = false;
 						//一時停止画面を消す
-						GameObject Paush = GameObject.Find("Pauseimg");
-						Destroy(Paush);
+						GameObject pauseScreen = GameObject.Find("Pauseimg");
+						Destroy(pauseScreen);
 					}
 				}
 			}

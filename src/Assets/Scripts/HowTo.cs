@@ -53,11 +53,11 @@ public class HowTo : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButtonDown(0)){
 			Vector3 screenPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D collition2d = Physics2D.OverlapPoint (screenPoint);
+			Collider2D collider2d = Physics2D.OverlapPoint (screenPoint);
 
-			if(collition2d){
+			if(collider2d){
 				
-				GameObject targetObject = collition2d.transform.gameObject;
+				GameObject targetObject = collider2d.transform.gameObject;
 				
 				if("ButtonTitle".Equals(targetObject.name))
 				{

@@ -130,27 +130,27 @@ public class MainCamera : MonoBehaviour {
 			_CreateGround.Create();
 		}
 
-		int RandRocket = Random.Range(1,100);
-		if (RandRocket <= 50) {
-			GameObject CreateRocket = null;
+		int RandItem = Random.Range(1,100);
+		if (RandItem <= 50) {
+			GameObject CreateItem = null;
 			int i = Random.Range (0,4);
 			switch(i) {
 			case 0:
-				CreateRocket = Rocket;
+				CreateItem = Rocket;
 				break;
 			case 1:
-				CreateRocket = Life;
+				CreateItem = Life;
 				break;
 			case 2:
-				CreateRocket = Crow;
+				CreateItem = Crow;
 				break;
 			case 3:
-				CreateRocket = Bhole;
+				CreateItem = Bhole;
 				break;
 			}
-			if (!Player.isRocketGrd && GameObject.Find (CreateRocket.name) == null) {
-				GameObject RocketIns = Instantiate (CreateRocket, new Vector3(Random.Range (-2.1f, 2.1f),transform.position.y + 9.5f,0), Quaternion.identity) as GameObject;
-				RocketIns.name = CreateRocket.name;
+			if (!Player.isRocketGrd && GameObject.Find (CreateItem.name) == null) {
+				GameObject ItemIns = Instantiate (CreateItem, new Vector3(Random.Range (-2.1f, 2.1f),transform.position.y + 9.5f,0), Quaternion.identity) as GameObject;
+				ItemIns.name = CreateItem.name;
 			}
 		}
 	}
