@@ -224,18 +224,16 @@ public class Player : MonoBehaviour {
 		//コイン獲得
 		if(col.gameObject.tag == "Coin"){
 			GetComponent<AudioSource>().PlayOneShot(audioCoin);
-			int adder = 1;
 			CoinManage cm = Maincamera.GetComponent<CoinManage>();
-			cm.CoinPlus(adder);
+			cm.CoinPlus(1);
 		}
 
 		//コイン獲得
 		if(col.gameObject.tag == "BigCoin"){
 			GetComponent<AudioSource>().PlayOneShot(audioCoin);
 			GetComponent<AudioSource>().PlayOneShot(audioCoin);
-			int adder = 20;
 			CoinManage cm = Maincamera.GetComponent<CoinManage>();
-			cm.CoinPlus(adder);
+			cm.CoinPlus(20);
 		}
 
 
@@ -277,13 +275,13 @@ public class Player : MonoBehaviour {
 			RktCnt = GameObject.Find ("Text0").GetComponent<UnityEngine.UI.Text>();
 		}
 
-		RktCnt.GetComponent<UnityEngine.UI.Text>().color = new Color(0.88f, 0.215f, 0.215f, 1f);
+		RktCnt.color = new Color(0.88f, 0.215f, 0.215f, 1f);
 
 		Invoke("RocketCountzero",1f);
 	}
 
 	private void RocketCountzero(){
-		RktCnt.GetComponent<UnityEngine.UI.Text>().color = new Color(1, 1, 1, 0f);
+		RktCnt.color = new Color(1, 1, 1, 0f);
 	}
 
 	private void Lifefalse(){

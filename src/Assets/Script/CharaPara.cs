@@ -97,10 +97,9 @@ public class CharaPara : MonoBehaviour {
 			YesText.text = "YES"; 
 			NoText.text = "NO"; 
 			//フラグの立っているキャラを使うか判定とYES,NOボタンを出す
-			CharaSelect c1 = Maincamera.GetComponent<CharaSelect>();
-			c1.BtnReturn();
-			CharaSelect c2 = Maincamera.GetComponent<CharaSelect>();
-			c2.CharaFlag(charaid);
+			CharaSelect charaSelect = Maincamera.GetComponent<CharaSelect>();
+			charaSelect.BtnReturn();
+			charaSelect.CharaFlag(charaid);
 		}else{
 			Button.fontSize = 50;
 			Button.text = "OK";
@@ -112,9 +111,8 @@ public class CharaPara : MonoBehaviour {
 
 	//キャラを使えるようにする・判定
 	public void CharaGet(){
-		int CoinMaisu = CoinManage.coin;
 		//持っているコインの数が交換に必要なポイントより大きければ
-		if(CoinMaisu >= charapoint){
+		if(CoinManage.coin >= charapoint){
 			//キャラをかったときの音
 			GetComponent<AudioSource> ().PlayOneShot (audioCoin);
 			ShopText.text = charaname + "が\r\nつかえるように\r\nなりました!";
@@ -126,9 +124,8 @@ public class CharaPara : MonoBehaviour {
 			Button.fontSize = 50;
 			Button.text = "OK";
 			//ポイントを引く
-			int minusCoin = (-charapoint);
 			CoinManage c = Maincamera.GetComponent<CoinManage>();
-			c.CoinPlus(minusCoin);
+			c.CoinPlus(-charapoint);
 			//透明度を戻す
 			GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,1f);
 			//鍵を消す

@@ -49,16 +49,16 @@ public class CreateGround : MonoBehaviour {
 		}
 		
 		//ブロックの生成
-		var obj = GameObject.Instantiate(Block,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y,transform.position.z),Quaternion.identity) as GameObject;
+		GameObject.Instantiate(Block,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y,transform.position.z),Quaternion.identity);
 		
 		//コイン・オブジェクトランダム生成部分
 		int Random_number = Random.Range(1,100);
 		if(Player.RocketPoint >= 5){
 			//コインMany
 			if(Random_number > 50){
-				var objMany = GameObject.Instantiate(CoinMany,new Vector3(0f,transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
+				GameObject.Instantiate(CoinMany,new Vector3(0f,transform.position.y + 7f,transform.position.z),Quaternion.identity);
 			}else{
-				var objBig = GameObject.Instantiate(CoinBig,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
+				GameObject.Instantiate(CoinBig,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity);
 				var obj2 = GameObject.Instantiate(Hanabi,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
 				obj2.name = Hanabi.name;
 				Destroy(obj2,5);
@@ -66,14 +66,14 @@ public class CreateGround : MonoBehaviour {
 		}else{
 			//通常のコイン
 			if(Random_number <= 80){
-				var objCoin = GameObject.Instantiate(this.Coin,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
+				GameObject.Instantiate(this.Coin,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity);
 				//激レアのコイン
 				if(Random_number < 1){
-					var objBigCoin = GameObject.Instantiate(CoinBig,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
+					GameObject.Instantiate(CoinBig,new Vector3(Random.Range(-2.1f,2.1f),transform.position.y + 7f,transform.position.z),Quaternion.identity);
 				}
 				//レアのコインMany
 				if(Random_number > 79){
-					var objMany2 = GameObject.Instantiate(CoinMany,new Vector3(0f,transform.position.y + 7f,transform.position.z),Quaternion.identity) as GameObject;
+					GameObject.Instantiate(CoinMany,new Vector3(0f,transform.position.y + 7f,transform.position.z),Quaternion.identity);
 				}
 			}
 		}

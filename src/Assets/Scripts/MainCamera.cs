@@ -111,8 +111,7 @@ public class MainCamera : MonoBehaviour {
 					once++;
 					Pause.transform.parent = null;
 					TextScore.transform.parent = null;
-					GameMain GameActionGameOver = GetComponent<GameMain> ();
-					GameActionGameOver.KoukokuAction();
+					_GameMain.KoukokuAction();
 				}
 			}
 		}
